@@ -24,7 +24,8 @@ namespace UnityEngine {
 
 		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float wait; }
 		static List<Routine> routines = new List<Routine>();
-		static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
+		class Doomed { public Object target; public float left; }
+		static List<Doomed> doomed = new List<Doomed>();
 		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		public static void LoadLevel(int level) {
@@ -69,12 +70,11 @@ namespace UnityEngine {
 			// What this frame made starts before the physics sees it.
 			StartAll();
 			Physics.Step();
-			for(int i = 0; i < doomed.Count; i++) {
-				doomed[i] = new KeyValuePair<Object, float>(doomed[i].Key, doomed[i].Value - Time.deltaTime);
-			}
-			foreach(var d in doomed.Where(d => d.Value <= 0).ToList()) {
-				doomed.Remove(d);
-				DestroyNow(d.Key);
+			foreach(Doomed d in doomed.ToList()) {
+				if((d.left -= Time.deltaTime) <= 0) {
+					doomed.Remove(d);
+					DestroyNow(d.target);
+				}
 			}
 			if(pendingLevel >= 0) {
 				int level = pendingLevel;
@@ -136,7 +136,7 @@ namespace UnityEngine {
 
 		internal static void Destroy(Object obj, float t) {
 			if(obj) {
-				doomed.Add(new KeyValuePair<Object, float>(obj, t));
+				doomed.Add(new Doomed { target = obj, left = t });
 			}
 		}
 
