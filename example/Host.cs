@@ -9,6 +9,8 @@ using UnityEngine;
 /// </summary>
 public static class Host {
 
+	static bool loaded;
+
 	public static void Start(int? seed = null) {
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		if(seed.HasValue) {
@@ -18,8 +20,18 @@ public static class Host {
 		Engine.levelBuilder = level => {
 			Scenes.Build(level);
 			Console.WriteLine("level " + level);
+			loaded = true;
 		};
 		Engine.LoadLevel(0);
+		FirstFrame();
+	}
+
+	// The player first sees a level after its first frame, once its scripts have started.
+	static void FirstFrame() {
+		if(loaded && !Engine.quit) {
+			loaded = false;
+			Engine.Frame();
+		}
 	}
 
 	/// <summary>
@@ -77,6 +89,7 @@ public static class Host {
 			Console.WriteLine("unknown command: " + line);
 			break;
 		}
+		FirstFrame();
 		if(Engine.quit) {
 			Console.WriteLine("quit");
 		}

@@ -1,5 +1,5 @@
-// Plain stand-in for CN Controls' on-screen joystick (no registry serves it): the host raises its
-// two events for the player's finger.
+// Plain stand-in for CN Controls' on-screen joystick (no registry serves it): the host puts the
+// player's finger on it, and it reports the finger as the control does.
 using System;
 using UnityEngine;
 
@@ -7,14 +7,24 @@ public class CNJoystick : MonoBehaviour {
 	public event Action<Vector3> JoystickMovedEvent;
 	public event Action FingerLiftedEvent;
 
+	private Vector3 held;
+
 	/// <summary>
 	/// The finger held at this deflection, each axis -1..1; zero lifts it.
 	/// </summary>
 	public void Hold(Vector3 deflection) {
-		if(deflection.magnitude == 0) {
+		held = deflection;
+		if(held.magnitude == 0) {
 			FingerLiftedEvent?.Invoke();
 		} else {
-			JoystickMovedEvent?.Invoke(deflection);
+			JoystickMovedEvent?.Invoke(held);
+		}
+	}
+
+	// While the finger is down, it is reported each frame.
+	void Update() {
+		if(held.magnitude > 0) {
+			JoystickMovedEvent?.Invoke(held);
 		}
 	}
 }
