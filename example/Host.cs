@@ -35,7 +35,7 @@ public static class Host {
 	}
 
 	/// <summary>
-	/// Runs one command of ../shared/DESIGN.md; false once the game has quit.
+	/// Runs one command of the README; false once the game has quit.
 	/// </summary>
 	public static bool Do(string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);

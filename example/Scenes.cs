@@ -66,6 +66,7 @@ public static class Scenes {
 
 	static void Game() {
 		GameObject terrain = Make("Terrain");
+		// The ground's collider, which the animals ignore; as a point it touches nothing.
 		terrain.AddComponent<Collider>().radius = 0;
 		terrain.AddComponent<AudioSource>();
 		StartGame game = terrain.AddComponent<StartGame>();
@@ -90,6 +91,7 @@ public static class Scenes {
 
 		GameObject camera = Make("Main Camera", null, centre.x, centre.y, centre.z);
 		camera.AddComponent<Camera>();
+		// Wide enough that an enemy rock reaches the player before the rock held in the slingshot.
 		camera.AddComponent<Collider>().radius = 1.5f;
 		camera.AddComponent<Gyro>();
 		camera.AddComponent<JoystickCamera>();

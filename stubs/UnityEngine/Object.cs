@@ -158,7 +158,7 @@ namespace UnityEngine {
 
 		public Quaternion rotation {
 			get { return parent == null ? localRotation : parent.rotation * localRotation; }
-			set { localRotation = (parent == null ? value.normalized : Quaternion.Inverse(parent.rotation) * value.normalized).normalized; }
+			set { localRotation = (parent == null ? value : Quaternion.Inverse(parent.rotation) * value).normalized; }
 		}
 
 		public Vector3 eulerAngles {
