@@ -28,7 +28,7 @@ public class GameButton : MonoBehaviour {
 			// AudioListener.pause is global and persists across scene loads, so it is cleared
 			// here.
 			AudioListener.pause = false;
-		} else if(GameObject.Find ("tryagain")) {
+		} else if(gameObject == GameObject.Find ("tryagain")) {
 			Application.LoadLevel(1);
 			GameObject.Find("Main Camera").GetComponent<GoogleMobileAdsDemoScript>().ShowInterstitial ();
 			AudioListener.pause = false;

@@ -66,8 +66,8 @@ public class Player : MonoBehaviour {
 				}
 
 			}
-			// No throw while time is stopped, such as when paused.
-			if (shootornot && Time.timeScale!=0f){
+			// No throw without a held rock, or while time is stopped, such as when paused.
+			if (shootornot && hasbullet && Time.timeScale!=0f){
 				anim.SetBool("Shoot", true);
 				
 				GetComponent<AudioSource>().PlayOneShot(shootSound);

@@ -171,7 +171,7 @@ public class StartGame : MonoBehaviour {
             GameObject.Find("Main Camera").GetComponent<Gyro>().enabled = false;
            
             // Joystick mode starts from a fixed heading.
-            GameObject.Find("Main Camera").transform.rotation= new Quaternion(0, 41.08456f, 0,1);
+            GameObject.Find("Main Camera").transform.rotation= Quaternion.Euler(0, 41.08456f, 0);
         }
         else
         {

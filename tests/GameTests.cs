@@ -59,6 +59,13 @@ public class GameTests : Play {
 
 		Do("tap 640 670", "click controls", "click resume", "tap 640 360", "wait 0.1");
 		Assert.Null(rock.parent);
+
+		// Tapping on every frame spawns a fresh rock once the throw has played.
+		int rocks = Engine.sceneObjects.Count(g => g.name == "Rock(Clone)");
+		for(int i = 0; i < 30; i++) {
+			Do("tap 640 360");
+		}
+		Assert.Equal(rocks + 1, Engine.sceneObjects.Count(g => g.name == "Rock(Clone)"));
 	}
 
 	[Fact]
@@ -196,6 +203,7 @@ public class GameTests : Play {
 		Do("click Gyroscope");
 		StartLevel();
 		float yaw = Camera.eulerAngles.y;
+		Assert.Equal(41.08f, yaw, 2);
 		Do("stick 1 0", "wait 0.1");
 		Assert.Equal(yaw + 10, Camera.eulerAngles.y, 2);
 		Do("stick 0 0", "wait 0.1");
