@@ -43,7 +43,7 @@ public class Animal : MonoBehaviour {
 		yield return new WaitForSeconds(1);
 		// Skips the throw if the creature was hit during the one-second wait.
 		if(!hit) {
-			instanceRock = (GameObject)Instantiate(prefabRock,rockSpawn.transform.position,transform.rotation);
+			instanceRock = Instantiate(prefabRock,rockSpawn.transform.position,transform.rotation);
 			// Without this, the rock would collide with its own thrower, and OnCollisionEnter
 			// would score the creature as hit.
 			Physics.IgnoreCollision(instanceRock.GetComponent<Collider>(),this.GetComponent<Collider>());
@@ -77,7 +77,7 @@ public class Animal : MonoBehaviour {
 			startcounter += Time.deltaTime;
 			// At 2 s, sum = (2/8)*100 = 25, so 125 points. Past 8 s the value clamps to 50 and
 			// stops updating.
-			int sum = (int) ((startcounter/(float) starttime) * 100);
+			int sum = (int) ((startcounter/starttime) * 100);
 			pointsavailable = 150 - sum;
 			if(pointsavailable < 50) {
 				finishedstart = true;
@@ -92,7 +92,7 @@ public class Animal : MonoBehaviour {
 		// Only the first collision scores. Every later contact is ignored entirely.
 		if(!entered) {
 			Destroy(collision.gameObject);
-			GameObject score = (GameObject) Instantiate(prefabScore,new Vector3(transform.position.x,transform.position.y + transform.GetComponent<Renderer>().bounds.size.y + 4,transform.position.z),transform.rotation);
+			GameObject score = Instantiate(prefabScore,new Vector3(transform.position.x,transform.position.y + transform.GetComponent<Renderer>().bounds.size.y + 4,transform.position.z),transform.rotation);
 			score.transform.eulerAngles = score.transform.eulerAngles - new Vector3(270,180,0);
 			score.GetComponent<TextMesh>().text = "" + pointsavailable;
 			GameObject.Find("Terrain").GetComponent<StartGame>().addPoints(pointsavailable);
@@ -100,7 +100,7 @@ public class Animal : MonoBehaviour {
 			this.GetComponent<AudioSource>().Play();
 
 			entered = true;
-			instanceStar = (GameObject) Instantiate(prefabStar,collision.contacts[0].point,transform.parent.gameObject.transform.rotation);
+			instanceStar = Instantiate(prefabStar,collision.contacts[0].point,transform.parent.gameObject.transform.rotation);
 			// Steps the star 1 unit at a time until it is within 75% of the creature's distance to
 			// the player. For a creature 20 units away, the star ends at most 15 units from the
 			// player.

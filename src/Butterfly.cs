@@ -50,7 +50,7 @@ public class Butterfly : MonoBehaviour {
 	public void hitButterfly(GameObject rock) {
 		if(!hit) {
 			
-			GameObject score = (GameObject) Instantiate(prefabScore,new Vector3(transform.position.x,transform.position.y+4,transform.position.z),transform.rotation);
+			GameObject score = Instantiate(prefabScore,new Vector3(transform.position.x,transform.position.y+4,transform.position.z),transform.rotation);
 			score.transform.LookAt(Camera.main.transform);
 			// LookAt aims the text's forward axis at the camera, so the negative x scale mirrors
 			// it back to readable.

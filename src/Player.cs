@@ -74,7 +74,7 @@ public class Player : MonoBehaviour {
 				instanceBullet.GetComponent<Rock>().setReleased();
 
 			}else if(!hasbullet){
-				instanceBullet = Instantiate(prefabBullet, bulletSpawn.transform.position,transform.rotation) as GameObject;
+				instanceBullet = Instantiate(prefabBullet, bulletSpawn.transform.position,transform.rotation);
 				instanceBullet.transform.parent = null;
 				hasbullet = true;
 			}

@@ -73,7 +73,7 @@ public class Racoon : MonoBehaviour {
         
         // Parented to the mouth so the rock follows the throw animation. Its collider stays off
         // until release.
-        instanceRock = (GameObject)Instantiate(prefabRock, rockSpawn.transform.position, transform.rotation);
+        instanceRock = Instantiate(prefabRock, rockSpawn.transform.position, transform.rotation);
         instanceRock.transform.parent = rockSpawn.transform;
 
         //ignore animal collisions
@@ -154,7 +154,7 @@ public class Racoon : MonoBehaviour {
 
             GameObject instanceScore;
 
-            instanceScore = (GameObject)Instantiate(prefabScore, ScoreSpawn.position, transform.rotation);
+            instanceScore = Instantiate(prefabScore, ScoreSpawn.position, transform.rotation);
             instanceScore.transform.eulerAngles -= new Vector3(270, 180, 0);
 
             instanceScore.GetComponent<TextMesh>().text = pointsavailable.ToString();
@@ -168,7 +168,7 @@ public class Racoon : MonoBehaviour {
             entered = true;
            
 
-            instanceStar = (GameObject)Instantiate(prefabStar, collision.contacts[0].point, this.gameObject.transform.rotation);
+            instanceStar = Instantiate(prefabStar, collision.contacts[0].point, this.gameObject.transform.rotation);
 
             // Runs within one frame, stepping the star 1 unit toward the player until it sits at
             // 75% of the animal's distance. This keeps it in front of the animal.

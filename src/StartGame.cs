@@ -503,7 +503,7 @@ public class StartGame : MonoBehaviour {
                 // Holes are named Spawn1 to Spawn16.
                 GameObject spawnpoint = GameObject.Find("Spawn"+(spawnPoint+1).ToString());
 
-                instanceAnimal = (GameObject)Instantiate(prefabAnimal, spawnpoint.transform.position, spawnpoint.transform.rotation);
+                instanceAnimal = Instantiate(prefabAnimal, spawnpoint.transform.position, spawnpoint.transform.rotation);
                 instanceAnimal.GetComponentInChildren<Racoon>().spawnPoint=spawnPoint;
                 freeSlots[spawnPoint]=false;
             }
