@@ -95,8 +95,7 @@ public class StartGame : MonoBehaviour {
             f = hindi;
          }
         
-        // Covers the 8 rows of words, so the bound must match the table.
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < words.GetLength(0); i++)
         {
             string info = lm.GetTextValue(words[i, 0]);
 
@@ -130,7 +129,7 @@ public class StartGame : MonoBehaviour {
             //SCALE VALUES FOR JAPANESE, DANISH AND NORWEGIAN TEXTS
             string[,] cases = { { "ja", "2", "0.012" }, { "da", "5", "0.01" }, {"no","5","0.01" } };
 
-            for (int y = 0; y < 3; y++ )
+            for (int y = 0; y < cases.GetLength(0); y++ )
             {
                 // The second column is a row index of words, e.g. for ja, row 2 (Game Over) is
                 // scaled to 0.012 with z scale 0.
@@ -216,13 +215,13 @@ public class StartGame : MonoBehaviour {
 
 
         float heartSize = (Screen.width * 0.05f);
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < hearts.Length; i++)
         {
             hearts[i] = GameObject.Find("heart" + (i + 1)).GetComponent<GUITexture>();
 
             // Hearts are 5% of width each, spaced 1.25 sizes apart and right-aligned at the top.
             // heart1 sits 6.25 sizes left of the right edge.
-            hearts[i].pixelInset = new Rect(Screen.width / 2 - heartSize * 1.25f * (5 - i), Screen.height / 2 - heartSize * 1.25f, heartSize, heartSize);
+            hearts[i].pixelInset = new Rect(Screen.width / 2 - heartSize * 1.25f * (hearts.Length - i), Screen.height / 2 - heartSize * 1.25f, heartSize, heartSize);
         }
 
 
@@ -236,7 +235,7 @@ public class StartGame : MonoBehaviour {
        
 
         // All holes start empty.
-        for (int i=0;i<16;i++){
+        for (int i=0;i<freeSlots.Length;i++){
             freeSlots[i] = true;
         }
         
@@ -246,7 +245,7 @@ public class StartGame : MonoBehaviour {
         {
             // In the editor the slingshot parts follow the mouse-driven camera, raised by 0.2.
             Transform[] arr = { GameObject.Find("slingshot").transform, GameObject.Find("BulletDirection").transform, GameObject.Find("BulletSpawn").transform };
-            for (int i=0;i<3;i++) {
+            for (int i=0;i<arr.Length;i++) {
                 arr[i].parent = GameObject.Find("Main Camera").transform;
                 arr[i].position = new Vector3(arr[i].position.x, arr[i].position.y + 0.2f, arr[i].position.z);
             }
@@ -491,12 +490,12 @@ public class StartGame : MonoBehaviour {
 
           
 
-            int spawnPoint = UnityEngine.Random.Range(0, 16);
+            int spawnPoint = UnityEngine.Random.Range(0, freeSlots.Length);
             int j = 0;
             // Tries up to 51 random holes. If none is free, this spawn is skipped but the timer
             // still resets.
             while (freeSlots[spawnPoint] != true && j<=50) {
-                spawnPoint = UnityEngine.Random.Range(0, 16);
+                spawnPoint = UnityEngine.Random.Range(0, freeSlots.Length);
                 j++;
             }
             if (j <= 50) {
