@@ -75,10 +75,10 @@ public class Animal : MonoBehaviour {
 	void Update() {
 		if(!finishedstart) {
 			startcounter += Time.deltaTime;
-			// At 2 s, sum = (2/8)*100 = 25, so 125 points. Past 8 s the value clamps to 50 and
+			// At 2 s, factor = (2/8)*100 = 25, so 125 points. Past 8 s the value clamps to 50 and
 			// stops updating.
-			int sum = (int) ((startcounter/starttime) * 100);
-			pointsavailable = 150 - sum;
+			int factor = (int) ((startcounter/starttime) * 100);
+			pointsavailable = 150 - factor;
 			if(pointsavailable < 50) {
 				finishedstart = true;
 				pointsavailable = 50;

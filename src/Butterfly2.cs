@@ -10,7 +10,7 @@ public class Butterfly2 : MonoBehaviour {
 	private bool up;
 	
 	private float speed = 0.5f;
-	private float speed2 = 3.5f;
+	private float forwardSpeed = 3.5f;
 
 	private float rotateTime = 4.5f;
 	private int angle;
@@ -25,7 +25,7 @@ public class Butterfly2 : MonoBehaviour {
 	
 	void Update () {
 
-		transform.position += transform.forward*speed2*Time.deltaTime;
+		transform.position += transform.forward*forwardSpeed*Time.deltaTime;
 
 		if(!rotate) {
 			// rotateTime starts at 4.5, so the first turn comes after 0.5 s.

@@ -106,19 +106,19 @@ public class StartGame : MonoBehaviour {
             
             GameObject textobj=GameObject.Find(words[i, 1]);
 
-            bool alltogether=false;
+            bool western=false;
 
 
             string[] westernlanguages={"en","es","it","fr","de","nl","da","no","sv","fi","et"};
 
             for(int x=0;x<westernlanguages.Length;x++){
                 if(westernlanguages[x].Equals(PlayerPrefs.GetString("language"))){
-                    alltogether=true;
+                    western=true;
                 }
             }
 
             // Western languages keep the font already set in the scene.
-            if(!alltogether){
+            if(!western){
                 textobj.GetComponent<TextMesh>().font = f;
                 textobj.GetComponent<TextMesh>().GetComponent<Renderer>().material = f.material;
             }
